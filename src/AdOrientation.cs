@@ -1,0 +1,7 @@
+/// <summary>
+/// Layout orientation for an ad.
+/// </summary>
+public enum AdOrientation {
+	HORIZONTAL,
+	VERTICAL,
+}
