@@ -1,0 +1,58 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class MenuTests
+{
+	[Fact]
+	public void TheGameOpensThroughLoadLevelIntoAFrozenMenuAndStartGamePlays()
+	{
+		Play.Start();
+		Assert.DoesNotContain(Engine.objects, g => g.GetComponent<LoadLevel>() != null);
+		Assert.Equal(new[] { "[Start Game]", "[Highscore list]" }, Engine.screen.Take(2));
+		Assert.Equal(0, Time.timeScale);
+
+		Program.Command("press Start Game");
+		Assert.Equal(GamestatsManager.GameState.Playing, GamestatsManager.Instance.currentstate);
+		Assert.Equal(1, Time.timeScale);
+	}
+
+	[Fact]
+	public void AScoreAddedAtGameOverReachesTheServerAndShowsInTheList()
+	{
+		Play.Start(new HighscoreServer().url);
+		Program.Command("press Start Game");
+		Play.Find<ShipEnemySmall>().ApplyDamage(100);
+		Play.GameOver();
+		Assert.Contains("Nice you scored: 10", Engine.screen);
+
+		Program.Command("press Add your Score");
+		string output = Play.Output(() => { Program.Command("type Ann & Bo"); Engine.Run(1); });
+		Assert.Contains("Result: ok", output);
+		Assert.Contains("Ann & Bo 10", Engine.screen);
+	}
+
+	[Fact]
+	public void ABlankNamePostsNothing()
+	{
+		HighscoreServer server = new HighscoreServer();
+		Play.Start(server.url);
+		Program.Command("press Start Game");
+		Play.GameOver();
+		Program.Command("press Add your Score");
+		string output = Play.Output(() => { Program.Command("type"); Engine.Run(5); });
+		Assert.DoesNotContain("Result", output);
+		Assert.Equal(GamestatsManager.GameState.GameOver, GamestatsManager.Instance.currentstate);
+		Assert.Equal("", new WWW(server.url + "display.php").text);
+	}
+
+	[Fact]
+	public void TheListStaysLoadingAndPrintsTheErrorWhenTheServerCannotBeReached()
+	{
+		string output = Play.Output(() => { Play.Start("http://127.0.0.1:1/"); Engine.Run(1); });
+		Assert.Contains("There was an error getting the high score", output);
+		Program.Command("press Highscore list");
+		Engine.Run(1);
+		Assert.Contains("Loading...", Engine.screen);
+	}
+}
