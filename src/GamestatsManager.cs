@@ -13,6 +13,8 @@ public class GamestatsManager : MonoBehaviour
 	
 	public GameState currentstate;	
 	
+	static bool chartboostcounterReset;
+	
 	public static GamestatsManager Instance
 	{
 		get
@@ -58,8 +60,13 @@ public class GamestatsManager : MonoBehaviour
 		CBBinding.cacheInterstitial();
 		if(!CBManager.isImpressionVisible()) CBBinding.showInterstitial();
 		
-		// Reset on every start, so the count never carries over between launches.
-		PlayerPrefs.SetInt("chartboostcounter",0);
+		// Reset once a launch, not on every load of the scene, so the count never carries over
+		// between launches but adds up across "Play again".
+		if(!chartboostcounterReset)
+		{
+			PlayerPrefs.SetInt("chartboostcounter",0);
+			chartboostcounterReset = true;
+		}
 		
 		highscoreDBManager.ReceiveList();
 	}

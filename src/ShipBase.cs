@@ -68,7 +68,7 @@ public class ShipBase : MonoBehaviour
 			
 			if(PlayerStatsManager.playerstats.GetStat("highscore")<PlayerStatsManager.playerstats.GetStat("score"))
 			{
-				PlayerStatsManager.playerstats.AddStat("highscore",scoreOnDeath);
+				PlayerStatsManager.playerstats.SetStat("highscore",PlayerStatsManager.playerstats.GetStat("score"));
 			}
 			
 		}

@@ -47,6 +47,21 @@ public class MenuTests
 	}
 
 	[Fact]
+	public void TheFifthGameOverAcrossPlayAgainShowsAnInterstitial()
+	{
+		Play.Start();
+		int shown = Chartboost.CBBinding.interstitialsShown;
+		for (int i = 1; i <= 5; i++)
+		{
+			Program.Command("press Start Game");
+			Play.GameOver();
+			if (i < 5) Program.Command("press Play again");
+		}
+		// One on each of the four reloads, one from the count of five game-overs.
+		Assert.Equal(shown + 4 + 1, Chartboost.CBBinding.interstitialsShown);
+	}
+
+	[Fact]
 	public void TheListStaysLoadingAndPrintsTheErrorWhenTheServerCannotBeReached()
 	{
 		string output = Play.Output(() => { Play.Start("http://127.0.0.1:1/"); Engine.Run(1); });

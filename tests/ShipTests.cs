@@ -115,6 +115,22 @@ public class ShipTests
 	}
 
 	[Fact]
+	public void AfterKillsOfDifferentWorthTheHighscoreIsTheBestScore()
+	{
+		Play.StartGame(true);
+		PlayerStatsManager.playerstats.SetStat("highscore", 15);
+		ShipEnemySmall[] enemies = Play.All<ShipEnemySmall>();
+		GameObject mother = (GameObject)UnityEngine.Object.Instantiate(Play.Find<ShipSpawner>().Prefab);
+		foreach (ShipBase ship in new ShipBase[] { enemies[0], mother.GetComponent<ShipMotherSmall>(), enemies[1] })
+		{
+			ship.shield = 0;
+			ship.ApplyDamage(1000);
+			Assert.Equal(Math.Max(15, PlayerStatsManager.playerstats.GetStat("score")), PlayerStatsManager.playerstats.GetStat("highscore"));
+		}
+		Assert.Equal(70, PlayerStatsManager.playerstats.GetStat("highscore"));
+	}
+
+	[Fact]
 	public void TheBarsShowHealthAndShieldAsAShareOfTheirMaximum()
 	{
 		Play.StartGame(true);
