@@ -379,7 +379,7 @@ namespace UnityEngine
 		/// <summary>Tests the start point alone: src/ casts from a point to itself.</summary>
 		public static RaycastHit2D Linecast(Vector2 start, Vector2 end)
 		{
-			return new RaycastHit2D { collider = Engine.Colliders().FirstOrDefault(c => c.Contains(start)) };
+			return new RaycastHit2D { collider = Engine.Active<Collider2D>().FirstOrDefault(c => c.Contains(start)) };
 		}
 	}
 
