@@ -6,7 +6,7 @@ using System;
 
 /// <summary>
 /// weburl must end so that "addscore.php" and "display.php" append cleanly, e.g. with a trailing
-/// "/". URLs are built once in Start.
+/// "/". URLs are built once in Awake, before any Start can ask for the list.
 /// </summary>
 public class HSController : MonoBehaviour 
 {
@@ -21,9 +21,10 @@ public class HSController : MonoBehaviour
 	string[,] scorelist;
 	
 	bool isLoaded;
+	bool isPosting;
 	
 	// Use this for initialization
-	void Start () 
+	void Awake () 
 	{
 		addScoreURL = weburl+"addscore.php?"; //be sure to add a ? to your url
 	    highscoreURL = weburl+"display.php";
@@ -43,8 +44,10 @@ public class HSController : MonoBehaviour
 				"&hash=" + hash;
 	
 		// Post the URL to the site and create a download object to get the result.
+		isPosting = true;
 		WWW hs_post = new WWW(post_url);
 		yield return hs_post; // Wait until the download is done
+		isPosting = false;
 		
 		if(hs_post.error != null)
 		{
@@ -61,6 +64,8 @@ public class HSController : MonoBehaviour
 		// Cleared first so ScoreListLoaded reports false while a request runs, and stays false if
 		// it fails.
 		isLoaded = false;
+		// A score still being posted is waited for, so the list holds it.
+		while(isPosting) yield return null;
 		
 		WWW hs_get = new WWW(highscoreURL);
 		yield return hs_get;

@@ -47,8 +47,7 @@ public class IngameGUI : MonoBehaviour
 				GamestatsManager.Instance.highscoreDBManager.AddScore(playername,(int)(PlayerStatsManager.playerstats.GetStat("highscore")));
 				
 				keyboard = null;
-				// Both requests start in the same frame and nothing waits for the post to finish
-				// before fetching.
+				// Both requests start in the same frame; the fetch waits for the post to finish.
 				GamestatsManager.Instance.highscoreDBManager.ReceiveList();
 				
 				GamestatsManager.Instance.ShowHighscorelist();

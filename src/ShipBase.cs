@@ -43,7 +43,7 @@ public class ShipBase : MonoBehaviour
 			
 			Debug.Log("Shield Damaged");
 		}
-		else
+		else if(health > 0)
 		{
 			health = Mathf.Clamp(health - amount,0,health);
 			if(health <= 0)
@@ -77,8 +77,6 @@ public class ShipBase : MonoBehaviour
 			explosionSoundScript.ApplyExplosionSound();
 		}
 		Destroy(this.gameObject);
-		
-		Instantiate(explosionOnDiePrefab,transform.position,Quaternion.identity);
 		
 		// Still runs after Destroy, which only takes effect at the end of the frame.
 		if(OnDeath!=null ) OnDeath(this.gameObject);

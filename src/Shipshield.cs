@@ -18,7 +18,7 @@ public class Shipshield : MonoBehaviour
 	
 	void Update() 
 	{
-		mTime += Time.fixedDeltaTime*iSpeed;
+		mTime += Time.deltaTime*iSpeed;
 		
 		float c = 0;
 		if(timerEffect>0)

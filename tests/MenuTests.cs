@@ -27,9 +27,26 @@ public class MenuTests
 		Assert.Contains("Nice you scored: 10", Engine.screen);
 
 		Program.Command("press Add your Score");
-		string output = Play.Output(() => { Program.Command("type Ann & Bo"); Engine.Run(1); });
+		string output = Play.Output(() => { Program.Command("type Ann & Bo"); Engine.Run(2); });
 		Assert.Contains("Result: ok", output);
 		Assert.Contains("Ann & Bo 10", Engine.screen);
+	}
+
+	[Fact]
+	public void TheListLoadsWhenTheGameStartsBeforeTheHighscoreController()
+	{
+		Play.Start();
+		string weburl = GamestatsManager.Instance.highscoreDBManager.weburl;
+		Engine.scenes.Add(("reordered", () =>
+		{
+			GameObject stats = new GameObject("stats");
+			HSController highscores = new GameObject("highscores").AddComponent<HSController>();
+			highscores.weburl = weburl;
+			stats.AddComponent<GamestatsManager>().highscoreDBManager = highscores;
+		}));
+		Application.LoadLevel("reordered");
+		Engine.Run(3);
+		Assert.True(GamestatsManager.Instance.highscoreDBManager.ScoreListLoaded());
 	}
 
 	[Fact]

@@ -78,12 +78,17 @@ public class ShipTests
 			Play.Shoot(enemy, Play.PlayerBullet);
 			Assert.Equal(50, enemy.health);
 			Play.Shoot(enemy, Play.PlayerBullet);
+			Assert.Same(enemy.gameObject, died);
+
+			ShipEnemySmall bare = Play.Find<ShipEnemySmall>();
+			bare.explosionOnDiePrefab = null;
+			bare.ApplyDamage(100);
+			Assert.Same(bare.gameObject, died);
 		}
 		finally { ShipBase.OnDeath -= heard; }
 
-		Assert.Same(enemy.gameObject, died);
 		Assert.False(enemy);
-		Assert.Equal(2, Engine.objects.Count(g => g.name == "explosion(Clone)"));
+		Assert.Equal(1, Engine.objects.Count(g => g.name == "explosion(Clone)"));
 		Assert.Contains(Engine.objects, g => g.name == "explosionsound");
 		foreach (string stat in new[] { "score", "galaxypoints", "highscore" })
 			Assert.Equal(10, PlayerStatsManager.playerstats.GetStat(stat));
