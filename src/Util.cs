@@ -42,32 +42,28 @@ public static class Util {
 	/// 1600x1200 screen, (100, 50, 200, 30) becomes (200, 100, 400, 60).
 	/// </summary>
 	public static Rect ResizeGUI(float x, float y, float w, float h){
-		float rx = (w / 800)* Screen.width;
-		float ry = (h / 600)* Screen.height;
-		float rw = (x / 800)* Screen.width;
-		float rh = (y / 600)* Screen.height;
-		return new Rect(rw, rh, rx, ry);
+		float rw = (w / 800)* Screen.width;
+		float rh = (h / 600)* Screen.height;
+		float rx = (x / 800)* Screen.width;
+		float ry = (y / 600)* Screen.height;
+		return new Rect(rx, ry, rw, rh);
 	}
 	
 	public static float ResizeGUIWidth(float w){
-		float ax = w / 800;
-		float bx = ax * Screen.width;
-		return bx;
+		return w / 800 * Screen.width;
 	}
 	
 	public static float ResizeGUIHeight(float h){
-		float ay = h / 600;
-		float by = ay * Screen.height;
-		return by;
+		return h / 600 * Screen.height;
 	}
 
 	/// <summary>
 	/// Scales all later GUI drawing in this OnGUI pass from the given design size to the real
 	/// screen; both arguments must be nonzero.
 	/// </summary>
-	public static void GUISizeToScreenSizeAuto(int opimitedWidth, int optimitedHeight)
+	public static void GUISizeToScreenSizeAuto(int optimizedWidth, int optimizedHeight)
 	{
-		Vector2 r=new Vector2((float)Screen.width/(float)opimitedWidth,(float)Screen.height/(float)optimitedHeight);
+		Vector2 r=new Vector2((float)Screen.width/optimizedWidth,(float)Screen.height/optimizedHeight);
 		GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity,new Vector3(r.x,r.y,1f));
 	}
 
