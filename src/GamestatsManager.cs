@@ -74,7 +74,7 @@ public class GamestatsManager : MonoBehaviour
 	void Update()
 	{
 		if(instance.currentstate == GameState.GameOver)
-			if(Time.timeScale > 0 && Time.timeScale!=0)
+			if(Time.timeScale > 0)
 			{
 				// After game over, time slows gradually; below 0.1 it snaps to 0 and freezes the
 				// scene.

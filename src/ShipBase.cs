@@ -31,7 +31,7 @@ public class ShipBase : MonoBehaviour
 	
 	public virtual void ApplyDamage(float amount)
 	{
-		if(shield > 0f && (bool)shieldeffect)
+		if(shield > 0f && shieldeffect)
 		{
 			// Shield takes half the damage and nothing spills to health: 30 damage on 10 shield
 			// leaves 0 shield and health untouched.
