@@ -9,7 +9,7 @@ public class Share : MonoBehaviour {
 	void OnGUI(){
 		// Any press opens the Android share menu with fixed test text.
 		if(GUILayout.Button("Share", GUILayout.Width(500), GUILayout.Height(500) )){
-			share2("test","test","test");
+			shareText("test","test","test");
 		}
 	}
 	
@@ -32,7 +32,7 @@ public class Share : MonoBehaviour {
 	}
 	
 	
-	void share2(string headline, string subject, string message)
+	void shareText(string headline, string subject, string message)
 	{
 		// Gets the running Android activity through Unity's player class, because startActivity
 		// needs a live activity.
